@@ -1,0 +1,12 @@
+using UnityEngine;
+using Lean;
+
+public class DespawnParticle : MonoBehaviour
+{
+    public float    time;
+
+    void OnEnable()
+    {
+        LeanPool.Despawn(this.gameObject, 3.0f);
+    }
+}

@@ -1,0 +1,70 @@
+namespace Popup {
+    public class PopupPrefabManager : UnityEngine.MonoBehaviour {
+        private System.Collections.Generic.List<PopupPrefab> m_popupPrefabList;
+
+        protected System.Collections.Generic.List<PopupPrefab> m_popupPoolingList;
+        public PopupPrefabManager() {
+        }
+        protected System.Collections.Generic.List<PopupPrefab> PopupPoolingList {
+            get {
+                if (this.m_popupPoolingList == null) {
+                    this.m_popupPoolingList = new System.Collections.Generic.List<PopupPrefab>();
+                }
+                return this.m_popupPoolingList;
+            }
+        }
+        protected void Init() {
+            this.m_popupPrefabList = new System.Collections.Generic.List<PopupPrefab>();
+            this.m_popupPrefabList.Clear();
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.SETTINGS, 1, "Prefabs/Popups/PopupSettings"));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.SHOP, 1, "Prefabs/Popups/PopupShop"));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.PAUSE, 1, "Prefabs/Popups/PopupPause"));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.GAME_OVER, 1, "Prefabs/Popups/PopupGameOver"));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.POWER, 1, "Prefabs/Popups/PopupPower"));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.MORE_COINS, 1, "Prefabs/Popups/PopupMoreCoins"));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.UNLOCK_ITEMS, 1, "Prefabs/Popups/PopupUnlockItem"));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.WATCH_ADS, 1, "Prefabs/Popups/PopupWatchAds"));
+        }
+        private void Awake() {
+            this.Init();
+            UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
+        }
+        public PopupBase GetPopupBaseByType(PopupType type) {
+            PopupBase fromPoolingList = this.GetFromPoolingList(type);
+            if (fromPoolingList != null) {
+                fromPoolingList.popupType = type;
+                return fromPoolingList;
+            }
+            foreach (PopupPrefab current in this.m_popupPrefabList) {
+                if (current.m_popupType.Equals(type)) {
+                    PopupBase component = (UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(current.m_prefabUri)) as UnityEngine.GameObject).GetComponent<PopupBase>();
+                    component.Init();
+                    component.popupType = type;
+                    this.PopupPoolingList.Add(new PopupPrefab(component, type, current.m_minPoolingAmount, string.Empty));
+                    return component;
+                }
+            }
+            return null;
+        }
+        protected PopupBase GetFromPoolingList(PopupType type) {
+            int num = 0;
+            foreach (PopupPrefab current in this.PopupPoolingList) {
+                if (current.m_popupType.Equals(type)) {
+                    num++;
+                }
+            }
+            foreach (PopupPrefab current2 in this.PopupPoolingList) {
+                if (current2.m_popupType.Equals(type)) {
+                    if (current2.m_popupBase.IsUsing()) {
+                        continue;
+                    }
+                    if (num < current2.m_minPoolingAmount) {
+                        return null;
+                    }
+                    return current2.m_popupBase;
+                }
+            }
+            return null;
+        }
+    }
+}
