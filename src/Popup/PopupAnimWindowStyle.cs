@@ -1,0 +1,6 @@
+namespace Popup {
+    public enum PopupAnimWindowStyle {
+        FROM_TOP,
+        FROM_CENTER
+    }
+}

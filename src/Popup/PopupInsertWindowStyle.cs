@@ -1,0 +1,7 @@
+namespace Popup {
+    public enum PopupInsertWindowStyle {
+        QUEUE,
+        DIRECT,
+        RIGHT_AFTER_THIS
+    }
+}
