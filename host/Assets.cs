@@ -236,6 +236,7 @@ static class Assets
             buttons[i] = Button("Power" + (i + 1), main);
             var item = buttons[i].gameObject.AddComponent<PowerItem>();
             item.imageHighlight = Add<Image>("Highlight", buttons[i].transform);
+            item.imageHighlight.sprite = Sprite("selected");
             item.objectCoin = UI("Coin", buttons[i].transform);
             item.textCoin = Label("Cost", item.objectCoin.transform);
             item.objectRemove = UI("Remove", buttons[i].transform);

@@ -43,6 +43,7 @@ public static class Program
         Assets.Register();
         Scenes.Register();
         HostPlayer.LoadScene(scene);
+        HostPlayer.Frame();
         Console.WriteLine("scene " + HostPlayer.SceneName);
     }
 
@@ -60,6 +61,7 @@ public static class Program
                 break;
             case "click":
                 if (!HostPlayer.Click(argument)) Console.WriteLine("no active button " + argument);
+                HostPlayer.Frame();
                 break;
             case "key":
                 KeyCode key;
@@ -77,6 +79,7 @@ public static class Program
                 break;
             case "answer":
                 if (!NativePluginsHost.Answer(argument)) Console.WriteLine("no open dialog with " + argument);
+                HostPlayer.Frame();
                 break;
             case "show":
                 foreach (var shown in HostPlayer.Show()) Console.WriteLine(shown);

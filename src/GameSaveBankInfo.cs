@@ -81,6 +81,12 @@ public class GameSaveBankInfo : GameSaveBase
 
     public bool PurchaseItem(int cost)
     {
+        if (Coins < cost)
+        {
+            return false;
+        }
+        Coins -= cost;
+        Save();
         return true;
     }
 }
