@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Popup;
 using UnityEngine;
 using Xunit;
 
@@ -19,8 +20,38 @@ static class InProcess
             Application.logMessageReceived += (condition, stackTrace, type) => { if (type == LogType.Exception) Exceptions.Add(condition); };
             Program.Start("Game");
         }
-        else HostPlayer.LoadScene("Game");
+        else
+        {
+            PopupSystem.Instance.RemoveAllPopups();
+            HostPlayer.LoadScene("Game");
+        }
+        StaticManager.Instance.SELECTED_POWER_TYPES.Clear();
         Wait(1);
+    }
+
+    public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
+
+    public static string Text(string name) { return Find<UnityEngine.UI.Text>(name).text; }
+
+    // Plays as a player who taps to start each ring and refuses a revive, until done says so.
+    public static void PlayUntil(Func<bool> done, float maxSeconds = 120)
+    {
+        var player = Find<PlayerController>();
+        for (float t = 0; t < maxSeconds && !done(); t += 0.25f)
+        {
+            if (!player.isStarted && !PopupSystem.Instance.HasAnyPopAppear()) HostPlayer.PressKey(KeyCode.Space);
+            Wait(0.25f, done);
+        }
+        Assert.True(done(), "the round did not come to that");
+    }
+
+    // Clears the first ring with the missiles held back.
+    public static void ClearRing()
+    {
+        Find<MissileController>().RecycleAllMissles();
+        HostPlayer.PressKey(KeyCode.Space);
+        Wait(10, () => Text("Game/Level") == "002");
+        Assert.Equal("002", Text("Game/Level"));
     }
 
     public static void Wait(float seconds, Func<bool> until = null)
