@@ -9,7 +9,7 @@ using Xunit;
 static class InProcess
 {
     static bool started;
-    public static readonly List<string> Exceptions = new List<string>();
+    public static readonly List<string> Exceptions = new List<string>(), Log = new List<string>();
 
     public static void Game()
     {
@@ -17,28 +17,33 @@ static class InProcess
         {
             started = true;
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", Play.NewSaveFolder());
-            Application.logMessageReceived += (condition, stackTrace, type) => { if (type == LogType.Exception) Exceptions.Add(condition); };
+            Application.logMessageReceived += (condition, stackTrace, type) => { Log.Add(condition); if (type == LogType.Exception) Exceptions.Add(condition + "\n" + stackTrace); };
             Program.Start("Game");
         }
         else
         {
-            PopupSystem.Instance.RemoveAllPopups();
+            PopupSystem.Instance.TerminateAllPop();
             HostPlayer.LoadScene("Game");
         }
         StaticManager.Instance.SELECTED_POWER_TYPES.Clear();
+        Log.Clear();
+        Exceptions.Clear();
         Wait(1);
     }
 
     public static T Find<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectOfType<T>(); }
 
+    public static bool GameOver() { return Find<PopupGameOver>() != null; }
+
     public static string Text(string name) { return Find<UnityEngine.UI.Text>(name).text; }
 
-    // Plays as a player who taps to start each ring and refuses a revive, until done says so.
-    public static void PlayUntil(Func<bool> done, float maxSeconds = 120)
+    // Plays as a player who taps to start each ring (and refuses a revive if asked to), until done says so.
+    public static void PlayUntil(Func<bool> done, bool refuseRevive = false, float maxSeconds = 120)
     {
         var player = Find<PlayerController>();
         for (float t = 0; t < maxSeconds && !done(); t += 0.25f)
         {
+            if (refuseRevive && Find<PopupWatchAds>() != null) Click("PopupWatchAds(Clone)/Main/No");
             if (!player.isStarted && !PopupSystem.Instance.HasAnyPopAppear()) HostPlayer.PressKey(KeyCode.Space);
             Wait(0.25f, done);
         }
@@ -57,7 +62,7 @@ static class InProcess
     public static void Wait(float seconds, Func<bool> until = null)
     {
         for (int i = 0; i < seconds / HostPlayer.Step && (until == null || !until()); i++) HostPlayer.Frame();
-        Assert.Empty(Exceptions);
+        Assert.True(Exceptions.Count == 0, string.Join("\n", Exceptions));
     }
 
     public static void Click(string name) { Assert.True(HostPlayer.Click(name), "no active button " + name); }
