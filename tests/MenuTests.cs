@@ -39,10 +39,11 @@ public class MenuTests
     public void PlayOnALockedThemeBuysItWhenTheBankHoldsItsCost()
     {
         var save = Bank(5000);
-        var output = Play.Run("click Next;click Play;wait 1;show", save);
+        var output = Play.Run("click Next;click Play;wait 1;show;click Achievements", save);
         Assert.Contains("CoinBank: 001000", Play.Shown(output));
         Assert.DoesNotContain("Locked/Cost", Play.Shown(output));
         Assert.Contains("achievement RAINBOW_DONUT_THEME 100%", output);
+        Assert.Contains("achievements: RAINBOW_DONUT_THEME 100%", output);
         Assert.Contains("{\"RowId\":2,\"Locked\":false}", File.ReadAllText(Path.Combine(save, "GAME_SAVE_THEME_INFO.txt")));
 
         output = Play.Run("click Next;click Next;click Play;wait 1;show;click GetMore;wait 1;show", save);

@@ -367,6 +367,13 @@ namespace UnityEngine
             });
         }
 
+        // Frames are simulated faster than real time, so a coroutine's frame waits for the answer (or the time-out).
+        internal bool Finish()
+        {
+            request.Wait(client.Timeout);
+            return isDone;
+        }
+
         public void Dispose() { }
     }
 

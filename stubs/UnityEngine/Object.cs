@@ -254,7 +254,7 @@ namespace UnityEngine
             if (steppedFrame == Time.frameCount) return false;
             if (waitFor is WaitForSeconds) return Time.time >= resumeAt - 1e-4f;
             if (waitFor is WaitForSecondsRealtime) return Time.unscaledTime >= resumeAt - 1e-4f;
-            if (waitFor is WWW) return ((WWW)waitFor).isDone;
+            if (waitFor is WWW) return ((WWW)waitFor).Finish();
             if (waitFor is Coroutine) return ((Coroutine)waitFor).done;
             return true;
         }

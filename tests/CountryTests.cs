@@ -1,0 +1,58 @@
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+
+public class CountryTests
+{
+    const string Geocode = "<GeocodeResponse><status>{0}</status><result><address_component><short_name>Paris</short_name><type>locality</type></address_component>"
+        + "<address_component><short_name>FR</short_name><type>country</type><type>political</type></address_component></result></GeocodeResponse>";
+
+    // A geocoding service on loopback that answers every request with that status, and the run of the host against it.
+    static string RunWithGeocode(string status)
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var server = new HttpListener();
+        server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+        server.Start();
+        string path = null;
+        var serving = Task.Run(() =>
+        {
+            var context = server.GetContext();
+            path = context.Request.Url.PathAndQuery;
+            var body = Encoding.UTF8.GetBytes(string.Format(Geocode, status));
+            context.Response.OutputStream.Write(body, 0, body.Length);
+            context.Response.Close();
+        });
+        var save = Play.NewSaveFolder();
+        File.WriteAllText(Path.Combine(save, "PlayerPrefs.txt"), KeyConfig.HIGH_SCORE + "=42\n");
+        try
+        {
+            var output = Play.Run("wait 1;click Leaderboard;wait 1;click FacebookLogin/Login;wait 1", save, location: "48.85,2.35", httpBase: "http://127.0.0.1:" + port);
+            Assert.True(serving.Wait(5000));
+            Assert.Equal("/maps/api/geocode/xml?latlng=48.85,2.35&sensor=true", path);
+            return output;
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TheGeocodedCountryEndsTheWorldScore()
+    {
+        Assert.Contains("[gameservices] score 42250 on WorldRanking", RunWithGeocode("OK"));
+    }
+
+    [Fact]
+    public void AnAnswerThatIsNotOkLeavesTheCountryUnset()
+    {
+        Assert.Contains("[gameservices] score 42000 on WorldRanking", RunWithGeocode("ZERO_RESULTS"));
+    }
+}
