@@ -29,8 +29,7 @@ public class CountryTests
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
         });
-        var save = Play.NewSaveFolder();
-        File.WriteAllText(Path.Combine(save, "PlayerPrefs.txt"), KeyConfig.HIGH_SCORE + "=42\n");
+        var save = Play.SaveWithHighScore(42);
         try
         {
             var output = Play.Run("wait 1;click Leaderboard;wait 1;click FacebookLogin/Login;wait 1", save, location: "48.85,2.35", httpBase: "http://127.0.0.1:" + port);

@@ -3,17 +3,10 @@ using Xunit;
 
 public class LeaderboardTests
 {
-    static string HighScore(int score)
-    {
-        var save = Play.NewSaveFolder();
-        File.WriteAllText(Path.Combine(save, "PlayerPrefs.txt"), KeyConfig.HIGH_SCORE + "=" + score + "\n");
-        return save;
-    }
-
     [Fact]
     public void FacebookLoginPostsTheHighScoreAndListsTheFriendsScores()
     {
-        var output = Play.Run("click Leaderboard;wait 1;show;click FacebookLogin/Login;wait 1;show;click NativeLeaderboard", HighScore(42));
+        var output = Play.Run("click Leaderboard;wait 1;show;click FacebookLogin/Login;wait 1;show;click NativeLeaderboard", Play.SaveWithHighScore(42));
         Assert.Contains("scene Leaderboard", output);
         Assert.Contains("Canvas/FacebookLogin/Login", Play.Shown(output, 0));
         Assert.Contains("MyScore/Name: ???", Play.Shown(output, 0));
@@ -30,7 +23,7 @@ public class LeaderboardTests
     [Fact]
     public void TheWorldTabListsThePostedScoresWithoutTheirCountryDigits()
     {
-        var output = Play.Run("click Leaderboard;wait 1;click FacebookLogin/Login;wait 1;click Back;wait 1;show;click Leaderboard;wait 1;click WorldTab;wait 1;show", HighScore(42));
+        var output = Play.Run("click Leaderboard;wait 1;click FacebookLogin/Login;wait 1;click Back;wait 1;show;click Leaderboard;wait 1;click WorldTab;wait 1;show", Play.SaveWithHighScore(42));
         Assert.Contains("[gameservices] score 42000 on WorldRanking", output);
         Assert.Contains("Menu/ThemeName: GALAXY", Play.Shown(output, 0));
         var list = Play.Shown(output, 1);
@@ -43,7 +36,7 @@ public class LeaderboardTests
     [Fact]
     public void TheTestScreenFetchesTheScoresIntoProfileRows()
     {
-        var save = HighScore(42);
+        var save = Play.SaveWithHighScore(42);
         var output = Play.Run("show;gui Login Facebook;gui Retrive FB Me Scores;gui Retrive FB Scores;wait 1;show;gui Load GPS Scores;gui Main Menu;wait 1", save, "LeaderboardTest");
         Assert.Contains("gui    Login Facebook", Play.Shown(output, 0));
         Assert.Contains("facebook loaded score : 42", output);

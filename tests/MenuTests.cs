@@ -3,13 +3,6 @@ using Xunit;
 
 public class MenuTests
 {
-    static string Bank(int coins)
-    {
-        var save = Play.NewSaveFolder();
-        File.WriteAllText(Path.Combine(save, "GAME_SAVE_BANK.txt"), "{\"Coins\":" + coins + ",\"TotalAccumulatedCoins\":0,\"versionCode\":3}");
-        return save;
-    }
-
     [Fact]
     public void SplashFadesThenTheMenuShowsBankAndTheme()
     {
@@ -38,7 +31,7 @@ public class MenuTests
     [Fact]
     public void PlayOnALockedThemeBuysItWhenTheBankHoldsItsCost()
     {
-        var save = Bank(5000);
+        var save = Play.SaveWithBank(5000);
         var output = Play.Run("click Next;click Play;wait 1;show;click Achievements", save);
         Assert.Contains("CoinBank: 001000", Play.Shown(output));
         Assert.DoesNotContain("Locked/Cost", Play.Shown(output));
@@ -56,7 +49,7 @@ public class MenuTests
     [Fact]
     public void DraggingSelectsAnAvatarThatIsBoughtOrPlayed()
     {
-        var save = Bank(500);
+        var save = Play.SaveWithBank(500);
         var output = Play.Run("click Play;wait 1;drag Scroll -150;wait 1;show;click AvatarSelection/Play;wait 2;show;"
             + "click Close;wait 1;drag Scroll -150;wait 1;click AvatarSelection/Play;wait 1;show;"
             + "click Close;wait 1;drag Scroll 150;wait 1;click AvatarSelection/Play;wait 1;show", save);

@@ -15,6 +15,18 @@ static class Play
         return path;
     }
 
+    // A fresh save folder holding one save file, as a player's phone would after earlier games.
+    public static string SaveWith(string file, string content)
+    {
+        var save = NewSaveFolder();
+        File.WriteAllText(Path.Combine(save, file), content);
+        return save;
+    }
+
+    public static string SaveWithBank(int coins) { return SaveWith("GAME_SAVE_BANK.txt", "{\"Coins\":" + coins + ",\"TotalAccumulatedCoins\":0,\"versionCode\":3}"); }
+
+    public static string SaveWithHighScore(int score) { return SaveWith("PlayerPrefs.txt", KeyConfig.HIGH_SCORE + "=" + score + "\n"); }
+
     public static string Run(string commands, string saveFolder = null, string scene = "Game", string location = null, string httpBase = null)
     {
         var start = new ProcessStartInfo("dotnet", "exec \"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\" " + scene)

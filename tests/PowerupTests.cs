@@ -6,19 +6,12 @@ public class PowerupTests
 {
     const string Popup = "PopupPower(Clone)/Main/";
 
-    static string Bank(int coins)
-    {
-        var save = Play.NewSaveFolder();
-        File.WriteAllText(Path.Combine(save, "GAME_SAVE_BANK.txt"), "{\"Coins\":" + coins + ",\"TotalAccumulatedCoins\":0,\"versionCode\":3}");
-        return save;
-    }
-
     const string ToPowerups = "click Play;wait 1;click AvatarSelection/Play;wait 1;";
 
     [Fact]
     public void UpToTwoAreChosenASecondTapRemovesOneAndStartPaysTheirTotal()
     {
-        var save = Bank(500);
+        var save = Play.SaveWithBank(500);
         var output = Play.Run(ToPowerups + "click Power1;click Power2;click Power3;show;click Power2;click Power3;click Start;wait 1;show", save);
         var chosen = Play.Shown(output, 0);
         Assert.Contains(Popup + "Power1/Highlight [selected]", chosen);
@@ -33,7 +26,7 @@ public class PowerupTests
     [Fact]
     public void TooFewCoinsOpenTheShopNoneIsFreeAndCloseGoesBackToTheMenu()
     {
-        var save = Bank(100);
+        var save = Play.SaveWithBank(100);
         var output = Play.Run(ToPowerups + "click Power4;click Start;wait 1;show;click PopupShop(Clone)/Main/Close;wait 1;"
             + "click PopupPower(Clone)/Main/Close;wait 1;show;" + ToPowerups + "show;click Start;wait 1;show", save);
         Assert.Contains("PopupShop(Clone)/Main/Package1", Play.Shown(output, 0));

@@ -149,7 +149,7 @@ namespace DG.Tweening.Core
             }
         }
 
-        // A getter or setter that throws has lost its target (as DOTween's safe mode): the tween is killed.
+        // A getter or setter that throws is logged and its tween killed; the frame goes on.
         bool Safely(Action action)
         {
             try
@@ -159,7 +159,7 @@ namespace DG.Tweening.Core
             }
             catch (Exception e)
             {
-                Debug.LogWarning("[tween] killed, its target is gone: " + e.Message);
+                Debug.LogException(e);
                 return false;
             }
         }
