@@ -8,7 +8,7 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -44,7 +44,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None, Space, Escape, Return }
+    public enum KeyCode { None, Space, Escape }
 
     public static class Input
     {
@@ -154,7 +154,7 @@ namespace UnityEngine
 
     public static class SleepTimeout { public const int NeverSleep = -1; }
 
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0, InversedLarge = 1, Small = 2, InversedSmall = 3 }
+    public enum AndroidActivityIndicatorStyle { Small = 2 }
 
     public static class Handheld
     {
@@ -227,10 +227,9 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         Color startColor = Color.white;
-        public bool isPlaying { get; private set; }
         public MainModule main { get { return new MainModule(this); } }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
         public void Clear() { }
 
         public struct MainModule

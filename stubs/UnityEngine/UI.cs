@@ -60,10 +60,7 @@ namespace UnityEngine.Events
 namespace UnityEngine.EventSystems
 {
     public interface IEventSystemHandler { }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 
     public class PointerEventData
@@ -82,33 +79,30 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public Material material;
     }
 
-    public class MaskableGraphic : Graphic { }
-
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         public Sprite sprite;
     }
 
-    public class RawImage : MaskableGraphic
+    public class RawImage : Graphic
     {
         public Texture texture;
     }
 
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public string text = "";
     }
 
-    public class Selectable : UIBehaviour, IPointerDownHandler
+    public class Selectable : UIBehaviour
     {
         public Image image { get { return GetComponent<Image>(); } }
         public virtual void OnPointerDown(PointerEventData eventData) { }
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
 
@@ -122,12 +116,11 @@ namespace UnityEngine.UI
     }
 
     // Dragging moves the content and raises onValueChanged; after the drag the content glides on and slows down.
-    public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
+    public class ScrollRect : UIBehaviour, IBeginDragHandler, IEndDragHandler
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
 
         public RectTransform content;
-        public float decelerationRate = 0.135f;
         [SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
         [NonSerialized] bool dragging;
 
@@ -153,7 +146,7 @@ namespace UnityEngine.UI
         void Update()
         {
             if (dragging || velocity.x == 0) return;
-            velocity = velocity * Mathf.Pow(decelerationRate, Time.unscaledDeltaTime);
+            velocity = velocity * Mathf.Pow(0.135f, Time.unscaledDeltaTime);
             if (Mathf.Abs(velocity.x) < 1) velocity = Vector2.zero;
             Move(velocity.x * Time.unscaledDeltaTime);
         }
