@@ -22,5 +22,7 @@ public class BootTests
         Assert.Contains("\"Coins\":1234,\"TotalAccumulatedCoins\":0,\"versionCode\":3", File.ReadAllText(Path.Combine(save, "GAME_SAVE_BANK.txt")));
         Assert.Contains("signed in", output);
         Assert.Contains("IsInitialized='True'", output);
+        Assert.Contains("[ads] interstitial " + GameConfig.ADMOB_STANDARD_ID + " loaded", output);
+        Assert.Contains("[ads] rewarded video " + GameConfig.ADMOB_REWARD_ID + " loaded", output);
     }
 }

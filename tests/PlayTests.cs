@@ -35,6 +35,9 @@ public class PlayTests
         InProcess.Wait(1);
         var score = int.Parse(InProcess.Text("Game/Score"));
         Assert.InRange(score, 3, 30);
+        var sparkle = InProcess.Find<ParticleSystem>("CoinPfx(Clone)");
+        Assert.Equal(1f, sparkle.main.startColor.g);
+        Assert.Equal(0f, sparkle.main.startColor.r);
         InProcess.Wait(10, () => InProcess.Text("Game/Level") == "002");
         Assert.Equal("002", InProcess.Text("Game/Level"));
         Assert.Equal("00037", InProcess.Text("Game/Score"));

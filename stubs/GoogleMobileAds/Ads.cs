@@ -27,7 +27,11 @@ namespace GoogleMobileAds.Api
 
         public InterstitialAd(string adUnitId) => this.adUnitId = adUnitId;
 
-        public void LoadAd(AdRequest request) => loaded = true;
+        public void LoadAd(AdRequest request)
+        {
+            loaded = true;
+            Debug.Log("[ads] interstitial " + adUnitId + " loaded");
+        }
 
         public bool IsLoaded() => loaded;
 
@@ -53,7 +57,11 @@ namespace GoogleMobileAds.Api
 
         public event EventHandler<Reward> OnAdRewarded;
 
-        public void LoadAd(AdRequest request, string adUnitId) => this.adUnitId = adUnitId;
+        public void LoadAd(AdRequest request, string adUnitId)
+        {
+            this.adUnitId = adUnitId;
+            Debug.Log("[ads] rewarded video " + adUnitId + " loaded");
+        }
 
         public bool IsLoaded() => adUnitId != null;
 
