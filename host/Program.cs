@@ -97,10 +97,9 @@ public static class Program
     static void Drag(string argument)
     {
         var parts = argument.Split(' ');
-        float dx;
-        var scroll = parts.Length == 2 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) ? HostPlayer.FindScroll(parts[0]) : null;
+        float dx = 0;
+        var scroll = parts.Length == 2 && float.TryParse(parts[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dx) ? HostPlayer.FindActive<UnityEngine.UI.ScrollRect>(parts[0]) : null;
         if (scroll == null) { Console.WriteLine("usage: drag NAME DX, NAME an active scroll view"); return; }
-        dx = float.Parse(parts[1], CultureInfo.InvariantCulture);
         var data = new UnityEngine.EventSystems.PointerEventData();
         HostPlayer.Run(() => scroll.OnBeginDrag(data));
         for (int i = 0; i <= 10; i++)

@@ -24,8 +24,8 @@ namespace UnityEngine
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        public static void Destroy(Object obj) { Destroy(obj, 0f); }
-        public static void Destroy(Object obj, float t) { if ((object)obj != null) HostPlayer.pendingDestroy.Add(obj); }
+        // Destroyed at the end of the frame (or of the host's command), as in Unity.
+        public static void Destroy(Object obj) { if ((object)obj != null) HostPlayer.pendingDestroy.Add(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -65,9 +65,10 @@ namespace UnityEngine
         {
             for (var type = source.GetType(); type != typeof(Object); type = type.BaseType)
             {
+                // The engine's own components copy all their state; scripts copy what Unity serializes.
+                bool engineField = type.Assembly == typeof(Object).Assembly;
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool engineField = type.Assembly == typeof(Object).Assembly;
                     if ((field.Attributes & FieldAttributes.NotSerialized) != 0 || field.IsInitOnly) continue;
                     if (!engineField && !((field.IsPublic || field.IsDefined(typeof(SerializeField))) && Serializable(field.FieldType))) continue;
                     field.SetValue(target, Map(field.GetValue(source), map));
