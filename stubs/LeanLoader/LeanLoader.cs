@@ -26,14 +26,7 @@ public static class LeanLoader
                 continue;
             }
             pending.Remove(p);
-            try
-            {
-                p.Value.onLoad?.Invoke(new Texture2D(100, 100), p.Value.onLoadParam);
-            }
-            catch (Exception e)
-            {
-                Debug.LogException(e);
-            }
+            HostPlayer.Run(() => p.Value.onLoad?.Invoke(new Texture2D(100, 100), p.Value.onLoadParam));
         }
     }
 }
