@@ -26,6 +26,8 @@ static class InProcess
             HostPlayer.LoadScene("Game");
         }
         StaticManager.Instance.SELECTED_POWER_TYPES.Clear();
+        // The same draws each round, so a test plays the same game on every run.
+        UnityEngine.Random.InitState(1);
         Log.Clear();
         Exceptions.Clear();
         Wait(1);
