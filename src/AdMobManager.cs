@@ -20,7 +20,7 @@ public class AdMobManager : MonoBehaviour {
             Init();
         }
         else if (Instance != this) {
-            Destroy(this);
+            Destroy(gameObject);
         }
 
         DontDestroyOnLoad(gameObject);
@@ -72,6 +72,9 @@ public class AdMobManager : MonoBehaviour {
                 }
                 
                 standardInterstitial.Destroy();
+                this.standardVideoAdsWatched = true;
+            };
+            standardInterstitial.OnAdFailedToLoad += (sender, e) => {
                 this.standardVideoAdsWatched = true;
             };
             standardInterstitial.LoadAd(request);

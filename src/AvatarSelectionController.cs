@@ -273,6 +273,7 @@ public class AvatarSelectionController : MonoBehaviour
                         targetPosition = item.position;
                         nearestObject = item.gameObject;
                         hasSetNewTarget = true;
+                        break;
                     }
                 }
             }
@@ -294,6 +295,7 @@ public class AvatarSelectionController : MonoBehaviour
 
     public void OnClickPlayButton()
     {
+        if (nearestObject == null) return;
         AvatarObject nearestAvatarObject = nearestObject.GetComponent<AvatarObject>();
         ThemeAvatarRow avatarRow = ThemeAvatar.Instance.GetRow(nearestAvatarObject.RowId);
         ThemeAvatarModel themeAvatarModel = GameSaveManager.Instance.ThemeAvatarInfo.GetThemeAvatarInfobyRowId(nearestAvatarObject.RowId);

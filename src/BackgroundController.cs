@@ -38,6 +38,7 @@ public class BackgroundController : MonoBehaviour
     private void UpdateMaterial()
     {
         StopAllCoroutines();
+        Destroy(this.backgroundMaterial);
         
         switch (ThemeManager.Instance.backgroundThemeTypes)
         {
@@ -95,7 +96,7 @@ public class BackgroundController : MonoBehaviour
             GetParticle.StartAnimation();
         }
 
-        for (float t = 0f; t < 3f; t += Time.deltaTime * 0.9f)
+        for (float t = 0f; t < 3f; t += Time.unscaledDeltaTime * 0.9f)
         {
             themeEMagnitude += Time.unscaledDeltaTime;
             gamebackgroundImage.material.SetFloat("_Magnitude", themeEMagnitude);

@@ -7,6 +7,6 @@ public class DespawnParticle : MonoBehaviour
 
     void OnEnable()
     {
-        LeanPool.Despawn(this.gameObject, 3.0f);
+        LeanPool.Despawn(this.gameObject, time);
     }
 }

@@ -84,7 +84,7 @@ internal class GPSLeaderboardTest : MenuBase
                         string username = _scores[_iter].User.Alias;
                         long _value = _scores[_iter].Value;
 
-                        string strValue = _value.ToString();
+                        string strValue = _value.ToString("D4");
                         string isoCode = strValue.Substring(strValue.Length - 3);
                         string scoreStr = strValue.Substring(0, strValue.Length - 3);
                         string countryName = CountryManager.Instance.Countries.GetKey<string>(isoCode);
@@ -187,7 +187,7 @@ internal class GPSLeaderboardTest : MenuBase
         int index = 0;
         Utilities.TryGetValue<int>(param, "index", out index);
 
-        if (profiles.Count > 0) {
+        if (index < profiles.Count) {
             ProfileUI profileUI = profiles[index].GetComponent<ProfileUI>();
             if (profileUI != null) {
                 string label = string.Empty;

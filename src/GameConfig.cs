@@ -152,5 +152,5 @@ public class GameConfig
 
     public static string I_AM_MULTI_THOUSANDAIRE = "I_AM_MULTI_THOUSANDAIRE";
 
-    public static string I_AM_MULTI_THOUSANDAIRE2 = "I_AM_MULTI_THOUSANDAIRE";
+    public static string I_AM_MULTI_THOUSANDAIRE2 = "I_AM_MULTI_THOUSANDAIRE2";
 }

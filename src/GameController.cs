@@ -117,7 +117,7 @@ public class GameController: MonoBehaviour
         missileController.SetMissileProp(missileFireRate, missileSpeed);
 
         //allow the revive ads again every few rounds
-        if (temp % GameConfig.RoundToResetRevive == 0)
+        if (level % GameConfig.RoundToResetRevive == 0)
         {
             StaticManager.Instance.GetGameMenuTransitionController().NewGameRound();
         }

@@ -347,7 +347,7 @@ public class GameMenuTransitionController : MonoBehaviour
                 append_score = CountryManager.Instance.Countries.GetIfAvailable<string>(StaticManager.Instance.countryCode.ToUpper());
             }
 
-            int tmp_score = int.Parse(score.ToString() + append_score);
+            long tmp_score = long.Parse(score.ToString() + append_score);
 
             if(StaticManager.Instance.SELECTED_POWER_TYPES != null && StaticManager.Instance.SELECTED_POWER_TYPES.Count <= 0)
                NPBinding.GameServices.ReportScoreWithGlobalID("OrdinaryRanking", (long)tmp_score, (success, error) =>

@@ -27,7 +27,7 @@ public class GameSaveManager : MonoBehaviour
 
 	public void Init()
     {
-        mLoadingQueue = 1;
+        mLoadingQueue = 5;
 
         AppInfo.LoadAndCreate(0, OnLoadCompletedListener);
         ThemeInfo.LoadAndCreate(1, OnLoadCompletedListener);
@@ -38,7 +38,7 @@ public class GameSaveManager : MonoBehaviour
 
     private void OnLoadCompletedListener(int id)
     {
-        mLoadingQueueCounter += id;
+        mLoadingQueueCounter++;
 
         if (mLoadingQueueCounter >= mLoadingQueue)
         {

@@ -18,7 +18,7 @@ public class IdleScale : MonoBehaviour
 
     private void OnDisable()
     {
-        StopCoroutine(Animation());
+        StopAllCoroutines();
     }
 
     IEnumerator Animation()

@@ -115,6 +115,7 @@ public class LeaderboardController : MonoBehaviour
 				NPBinding.GameServices.LocalUser.Authenticate((success, error) =>{
 					Debug.Log("GPGS Success Login :"+success);
 					Debug.Log("Error= "+error.GetPrintableString()+".");
+					if(success) GetGPSWorldScores();
 				});
 			}
 			else
@@ -264,7 +265,7 @@ public class LeaderboardController : MonoBehaviour
 				int myRank = _localUserScore.Rank;
 				string myName = _localUserScore.User.Alias;
 				long myRawScore = _localUserScore.Value;
-				string MyRawStringScore = myRawScore.ToString();
+				string MyRawStringScore = myRawScore.ToString("D4");
 				string myCountryScore = MyRawStringScore.Substring(MyRawStringScore.Length-3);
 				string myScoreValue = MyRawStringScore.Substring(0,MyRawStringScore.Length-3);
 				string myCountryCodeTxt = CountryManager.Instance.Countries.GetKey(myCountryScore);
@@ -278,7 +279,7 @@ public class LeaderboardController : MonoBehaviour
 				int rank = _scores[i].Rank;
 				string userName = _scores[i].User.Alias;
 				long rawScore = _scores[i].Value;
-				string rawScoreString = rawScore.ToString();
+				string rawScoreString = rawScore.ToString("D4");
 				string countryScore = rawScoreString.Substring(rawScoreString.Length-3);
 				string scoreValue = rawScoreString.Substring(0,rawScoreString.Length-3);
 				string countryCodeTxt = CountryManager.Instance.Countries.GetKey(countryScore);
@@ -318,7 +319,7 @@ public class LeaderboardController : MonoBehaviour
 	{
 		int index = 0;
 		param.TryGetValue(KeyConfig.PLAYER_INDEX, out index);
-		if(facebookScoreItems.Count > 0)
+		if(index < facebookScoreItems.Count)
 		{
 			ListItemScore itemController = facebookScoreItems[index].GetComponent<ListItemScore>();
 			if(itemController != null)

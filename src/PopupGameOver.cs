@@ -74,14 +74,14 @@ public class PopupGameOver : PopupMain
                 // Reset AdController
                 AdController.Instance.Reset();
 
+                if (reward.Amount <= 0)
+                    reward.Amount = 800f;
+
                 GameSaveManager.Instance.BankInfo.AddCoins((int)reward.Amount);
 
                 StaticManager.Instance.GetGameMenuTransitionController().PushToObserverUI();
 
                 {
-                    if (reward.Amount <= 0)
-                        reward.Amount = 800f;
-
                     SetTextUI(score, highscore, totalCoins, (int)reward.Amount);
                 }
 

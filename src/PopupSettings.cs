@@ -115,9 +115,11 @@ public class PopupSettings : PopupMain
 
     void SignInOrOut()
     {
-        if (Facebook.Unity.FB.IsLoggedIn)
+        var isLoggedIn = Facebook.Unity.FB.IsLoggedIn;
+        if (isLoggedIn)
         {
             Facebook.Unity.FB.LogOut();
+            RefreshSignInOrOut();
         }
 
         var isAuthenticated = NPBinding.GameServices.LocalUser.IsAuthenticated;
@@ -135,7 +137,7 @@ public class PopupSettings : PopupMain
                 RefreshSignInOrOut();
             });
         }
-        else
+        else if (!isLoggedIn)
         {
             NPBinding.GameServices.LocalUser.Authenticate((bool _success, string _error) =>
             {

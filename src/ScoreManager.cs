@@ -25,7 +25,7 @@ public class ScoreManager : MonoBehaviour
         }
         else if (Instance != this)
         {
-            Destroy(this);
+            Destroy(gameObject);
         }
 
         DontDestroyOnLoad(gameObject);
@@ -90,9 +90,8 @@ public class ScoreManager : MonoBehaviour
 
             var score = GetHighScore();
             // The score digits and the country code are joined as text and then parsed, so a best
-            // of 42 with the default code gives 42000; int.Parse throws if the joined digits
-            // exceed the int range.
-            var gpssScore = int.Parse(score + countryCode);
+            // of 42 with the default code gives 42000.
+            var gpssScore = long.Parse(score + countryCode);
 
             NPBinding.GameServices.ReportScoreWithGlobalID("WorldRanking", gpssScore,
                 (_success, _error) =>

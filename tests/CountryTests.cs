@@ -8,10 +8,10 @@ using Xunit;
 public class CountryTests
 {
     const string Geocode = "<GeocodeResponse><status>{0}</status><result><address_component><short_name>Paris</short_name><type>locality</type></address_component>"
-        + "<address_component><short_name>FR</short_name><type>country</type><type>political</type></address_component></result></GeocodeResponse>";
+        + "<address_component><short_name>{1}</short_name><type>country</type><type>political</type></address_component></result></GeocodeResponse>";
 
     // A geocoding service on loopback that answers every request with that status, and the run of the host against it.
-    static string RunWithGeocode(string status)
+    static string RunWithGeocode(string status, string country = "FR")
     {
         var probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
@@ -25,7 +25,7 @@ public class CountryTests
         {
             var context = server.GetContext();
             path = context.Request.Url.PathAndQuery;
-            var body = Encoding.UTF8.GetBytes(string.Format(Geocode, status));
+            var body = Encoding.UTF8.GetBytes(string.Format(Geocode, status, country));
             context.Response.OutputStream.Write(body, 0, body.Length);
             context.Response.Close();
         });
@@ -43,10 +43,12 @@ public class CountryTests
         }
     }
 
-    [Fact]
-    public void TheGeocodedCountryEndsTheWorldScore()
+    [Theory]
+    [InlineData("FR", "250")]
+    [InlineData("IN", "356")]
+    public void TheGeocodedCountryEndsTheWorldScore(string country, string number)
     {
-        Assert.Contains("[gameservices] score 42250 on WorldRanking", RunWithGeocode("OK"));
+        Assert.Contains("[gameservices] score 42" + number + " on WorldRanking", RunWithGeocode("OK", country));
     }
 
     [Fact]

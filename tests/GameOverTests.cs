@@ -45,6 +45,23 @@ public class GameOverTests
         InProcess.Click("PopupGameOver(Clone)/Main/Restart");
         InProcess.Wait(1);
         Assert.NotNull(InProcess.Find<PopupPower>());
+
+        // A reward of no coins gives the bonus the popup shows.
+        GoogleMobileAds.Api.MobileAdsHost.RewardAmount = 0;
+        try
+        {
+            InProcess.Game();
+            InProcess.StartRound();
+            InProcess.PlayUntil(InProcess.GameOver, refuseRevive: true);
+            InProcess.Wait(4);
+            bank = Bank;
+            InProcess.Click("PopupGameOver(Clone)/Main/FreeBonus");
+            Assert.Equal(bank + 800, Bank);
+        }
+        finally
+        {
+            GoogleMobileAds.Api.MobileAdsHost.RewardAmount = 100;
+        }
     }
 
     [Fact]

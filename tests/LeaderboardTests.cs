@@ -31,6 +31,13 @@ public class LeaderboardTests
         Assert.Contains("World/List/ScoreRow(Clone)/Name: Player", list);
         Assert.Contains("World/List/ScoreRow(Clone)/Score: 42", list);
         Assert.DoesNotContain("GPSLogin", list);
+
+        // A zero score is listed, and signing in on the world tab fetches the scores.
+        output = Play.Run("click Leaderboard;wait 1;click FacebookLogin/Login;wait 1;click Back;wait 1;click Settings;wait 1;click SignInOut;click PopupSettings(Clone)/Main/Close;wait 1;"
+            + "click Leaderboard;wait 1;click WorldTab;wait 1;click GPSLogin/Login;wait 1;show");
+        list = Play.Shown(output);
+        Assert.Contains("World/List/ScoreRow(Clone)/Score: 0", list);
+        Assert.DoesNotContain("GPSLogin", list);
     }
 
     [Fact]
@@ -44,5 +51,8 @@ public class LeaderboardTests
         Assert.Contains("gui    Logout Facebook", Play.Shown(output, 1));
         Assert.Contains("[Index 0]: Player, 42, , 1.", output);
         Assert.Contains("scene Menu", output);
+
+        output = Play.Run("gui Login Facebook;wait 1;gui Load GPS Scores", null, "LeaderboardTest");
+        Assert.Contains("[Index 0]: Player, 0, , 1.", output);
     }
 }

@@ -33,6 +33,14 @@ public class SettingsTests
         Assert.Contains("[url] open https://www.facebook.com/examplestudio/", output);
         Assert.Contains("[rate] asked for a review", output);
         Assert.Contains("[share] Try to beat me! http://www.studio.example/theorbitrace.html?appstore=true", output);
+
+        // Signed in through Facebook alone, the button signs out and starts no sign-in.
+        output = Play.Run("click Settings;wait 1;click SignInOut;click PopupSettings(Clone)/Main/Close;wait 1;click Leaderboard;wait 1;click FacebookLogin/Login;wait 1;"
+            + "click Back;wait 1;click Settings;wait 1;show;click SignInOut;show");
+        Assert.Contains("SignInOut/Label: SIGN OUT", Play.Shown(output, 0));
+        Assert.Contains("SignInOut/Label: SIGN IN", Play.Shown(output, 1));
+        Assert.Contains("[facebook] logged out", output);
+        Assert.DoesNotContain("[gameservices] signed in", output.Substring(output.LastIndexOf("> click SignInOut")));
     }
 
     [Fact]

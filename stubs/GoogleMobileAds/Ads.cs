@@ -24,6 +24,8 @@ namespace GoogleMobileAds.Api
         bool loaded;
 
         public event EventHandler<EventArgs> OnAdClosed;
+        // Loading never fails here, so this is never raised.
+        public event EventHandler<EventArgs> OnAdFailedToLoad;
 
         public InterstitialAd(string adUnitId) => this.adUnitId = adUnitId;
 
