@@ -13,7 +13,7 @@ public class CountryManager : MonoBehaviour {
 			Instance = this;
 			Init ();
 		} else if (Instance != this) {
-			Destroy (this);
+			Destroy (gameObject);
 		}
 
 		DontDestroyOnLoad (gameObject);

@@ -30,6 +30,7 @@ public class GameSaveAppInfo : GameSaveBase
         string data = GetPrefsSavedData();
         GameSaveAppInfo temp = JsonMapper.ToObject<GameSaveAppInfo>(data);
 
+        versionCode = temp.versionCode;
         VERSION_CODE = temp.VERSION_CODE;
         VERSION_NAME = temp.VERSION_NAME;
         MUSIC = temp.MUSIC;

@@ -297,6 +297,7 @@ public class PlayerController : MonoBehaviour
         else if (Input.GetKeyDown(KeyCode.Space))
         {
             start = true;
+            UpdateParticles();
             UpdateAnimations();
         }
     }
