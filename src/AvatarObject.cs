@@ -18,9 +18,9 @@ public class AvatarObject : UnityEngine.MonoBehaviour {
         }
     }
     private void Update() {
-        float a = UnityEngine.Mathf.Abs(this.targetPoint.x - this.transform.position.x) / 20f;
-        a = UnityEngine.Mathf.Min(1f, a);
-        a = UnityEngine.Mathf.Max(a, 0f);
-        this.transform.localScale = UnityEngine.Vector3.one * (1f - a);
+        float distanceFactor = UnityEngine.Mathf.Abs(this.targetPoint.x - this.transform.position.x) / 20f;
+        distanceFactor = UnityEngine.Mathf.Min(1f, distanceFactor);
+        distanceFactor = UnityEngine.Mathf.Max(distanceFactor, 0f);
+        this.transform.localScale = UnityEngine.Vector3.one * (1f - distanceFactor);
     }
 }

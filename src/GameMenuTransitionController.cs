@@ -56,9 +56,9 @@ public class GameMenuTransitionController : MonoBehaviour
                 hasShowAdsForRevive = true;
                 var popup = PopupSystem.Instance.OpenPop(PopupType.WATCH_ADS, PopupInsertWindowStyle.DIRECT, PopupAnimWindowStyle.FROM_CENTER);
                 var popupWatchAds = popup.GetComponent<PopupWatchAds>();
-                popupWatchAds.SetCallbackWithResponse((bool obj) =>
+                popupWatchAds.SetCallbackWithResponse((bool watchAds) =>
                 {
-                    if (obj)
+                    if (watchAds)
                     {
                         if (AdMobManager.Instance.GetStandardInterstitial.IsLoaded())
                         {

@@ -26,9 +26,9 @@ public class MissileController : MonoBehaviour {
 
 
     /// <summary>
-    /// Despite its name, this is the interval in seconds between shots.
+    /// The interval in seconds between shots.
     /// </summary>
-    private float shootPerSecond = GameConfig.DefaultMissileShootTime;
+    private float shootInterval = GameConfig.DefaultMissileShootTime;
 
 
 
@@ -49,7 +49,7 @@ public class MissileController : MonoBehaviour {
 
             // Example: with an interval of 1.5, a shot fires on the first frame after 1.5 s have
             // built up; the timer resets to zero, so any overshoot is dropped.
-            if(timer > shootPerSecond){
+            if(timer > shootInterval){
                 timer = 0;
                 Shoot();
             }
@@ -71,13 +71,13 @@ public class MissileController : MonoBehaviour {
 
     public void SetMissileProp(float shootTime, float speed){
         
-        shootPerSecond = shootTime;
+        shootInterval = shootTime;
         missileSpeed = speed;
     }
 
     public float shootTime {
         get {
-            return shootPerSecond;
+            return shootInterval;
         }
     }
 

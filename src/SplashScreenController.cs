@@ -8,14 +8,14 @@ public class SplashScreenController : UnityEngine.MonoBehaviour {
     }
     private void Start() {
         coverColor = this.m_sprite.color;
-        UnityEngine.Color a = this.m_sprite.color;
-        a.a = 0f;
+        UnityEngine.Color clearColor = this.m_sprite.color;
+        clearColor.a = 0f;
         DG.Tweening.DOTween.To(new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => {
             return m_sprite.color;
         }), new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color x) => {
             m_sprite.color = x;
             return;
-        }), a, m_fadeInSeconds);
+        }), clearColor, m_fadeInSeconds);
         DG.Tweening.TweenSettingsExtensions.OnComplete<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.TweenSettingsExtensions.SetDelay<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.DOTween.To(new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => {
             return m_sprite.color;
         }), new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color x) => {

@@ -5,18 +5,18 @@ public class WorldParticleController : UnityEngine.MonoBehaviour {
     public WorldParticleController() {
     }
     public void RefreshTheme() {
-        string a = ThemeManager.Instance.GetCurrentSelectedThemeWorldParticle();
-        if (!a.Equals(this.worldPfxUri)) {
+        string uri = ThemeManager.Instance.GetCurrentSelectedThemeWorldParticle();
+        if (!uri.Equals(this.worldPfxUri)) {
             if (this.worldPfxObj != null) {
                 UnityEngine.Object.Destroy(this.worldPfxObj);
             }
-            this.worldPfxUri = a;
-            if (a != string.Empty) {
-                UnityEngine.GameObject b = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(a, typeof(UnityEngine.GameObject)) as UnityEngine.GameObject) as UnityEngine.GameObject;
-                b.transform.parent = this.transform;
-                b.transform.localScale = UnityEngine.Vector3.one;
-                b.transform.localPosition = UnityEngine.Vector3.zero;
-                this.worldPfxObj = b;
+            this.worldPfxUri = uri;
+            if (uri != string.Empty) {
+                UnityEngine.GameObject worldPfx = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(uri, typeof(UnityEngine.GameObject)) as UnityEngine.GameObject) as UnityEngine.GameObject;
+                worldPfx.transform.parent = this.transform;
+                worldPfx.transform.localScale = UnityEngine.Vector3.one;
+                worldPfx.transform.localPosition = UnityEngine.Vector3.zero;
+                this.worldPfxObj = worldPfx;
             }
         }
     }

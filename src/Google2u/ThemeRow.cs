@@ -97,11 +97,11 @@ namespace Google2u
 
 		public override string ToString ()
 		{
-			string __ThymeRow = string.Empty;
-			__ThymeRow += "{Name : " + _Name.ToString() + "} ";
-			__ThymeRow += "{Cost : " + _Cost.ToString() + "} ";
-			__ThymeRow += "{Locked : " + _Locked.ToString() + "} ";
-			return __ThymeRow;
+			string __ThemeRow = string.Empty;
+			__ThemeRow += "{Name : " + _Name.ToString() + "} ";
+			__ThemeRow += "{Cost : " + _Cost.ToString() + "} ";
+			__ThemeRow += "{Locked : " + _Locked.ToString() + "} ";
+			return __ThemeRow;
 		}
 
 

@@ -46,13 +46,13 @@ namespace Popup {
             }
             CameraManager.SetCameraBlur(false);
             if (this.m_popBlackBg != null) {
-                UnityEngine.Color a = this.m_popBlackBg.color;
-                a.a = 0f;
+                UnityEngine.Color clearColor = this.m_popBlackBg.color;
+                clearColor.a = 0f;
 				DG.Tweening.DOTween.To(new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => {
 					return m_popBlackBg.color;
 				}), new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color x) => { 
 					m_popBlackBg.color = x;
-				return; }), a, m_popupAnimDuration).SetUpdate(true).From();
+				return; }), clearColor, m_popupAnimDuration).SetUpdate(true).From();
             }
         }
         public override void CloseThePop() {
@@ -73,13 +73,13 @@ namespace Popup {
                 break;
             }
             if (this.m_popBlackBg != null) {
-                UnityEngine.Color a = this.m_popBlackBg.color;
-                a.a = 0f;
+                UnityEngine.Color clearColor = this.m_popBlackBg.color;
+                clearColor.a = 0f;
                 DG.Tweening.DOTween.To(new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => { 
 					return m_popBlackBg.color;
 				}), new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color x) => { 
 					m_popBlackBg.color = x;
-				return; }), a, m_popupAnimDuration).SetUpdate(true);
+				return; }), clearColor, m_popupAnimDuration).SetUpdate(true);
             }
         }
         public override void HideThePop() {
@@ -107,13 +107,13 @@ namespace Popup {
                 break;
             }
             if (this.m_popBlackBg != null) {
-                UnityEngine.Color a = this.m_popBlackBg.color;
-                a.a = 0f;
+                UnityEngine.Color clearColor = this.m_popBlackBg.color;
+                clearColor.a = 0f;
                 Tween tween = DG.Tweening.DOTween.To(new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => {
                     return m_popBlackBg.color;
 				}), new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color x) => {
 					m_popBlackBg.color = x;
-				return; }), a, m_popupAnimDuration).SetUpdate(true);
+				return; }), clearColor, m_popupAnimDuration).SetUpdate(true);
                 if (onCompletedHideThePop != null) {
                     tween.OnComplete(delegate {
                         onCompletedHideThePop();

@@ -37,31 +37,31 @@ namespace Popup {
             }
             foreach (PopupPrefab current in this.m_popupPrefabList) {
                 if (current.m_popupType.Equals(type)) {
-                    PopupBase component = (UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(current.m_prefabUri)) as UnityEngine.GameObject).GetComponent<PopupBase>();
-                    component.Init();
-                    component.popupType = type;
-                    this.PopupPoolingList.Add(new PopupPrefab(component, type, current.m_minPoolingAmount, string.Empty));
-                    return component;
+                    PopupBase popupBase = (UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(current.m_prefabUri)) as UnityEngine.GameObject).GetComponent<PopupBase>();
+                    popupBase.Init();
+                    popupBase.popupType = type;
+                    this.PopupPoolingList.Add(new PopupPrefab(popupBase, type, current.m_minPoolingAmount, string.Empty));
+                    return popupBase;
                 }
             }
             return null;
         }
         protected PopupBase GetFromPoolingList(PopupType type) {
-            int num = 0;
+            int pooledCount = 0;
             foreach (PopupPrefab current in this.PopupPoolingList) {
                 if (current.m_popupType.Equals(type)) {
-                    num++;
+                    pooledCount++;
                 }
             }
-            foreach (PopupPrefab current2 in this.PopupPoolingList) {
-                if (current2.m_popupType.Equals(type)) {
-                    if (current2.m_popupBase.IsUsing()) {
+            foreach (PopupPrefab current in this.PopupPoolingList) {
+                if (current.m_popupType.Equals(type)) {
+                    if (current.m_popupBase.IsUsing()) {
                         continue;
                     }
-                    if (num < current2.m_minPoolingAmount) {
+                    if (pooledCount < current.m_minPoolingAmount) {
                         return null;
                     }
-                    return current2.m_popupBase;
+                    return current.m_popupBase;
                 }
             }
             return null;

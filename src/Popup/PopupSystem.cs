@@ -20,10 +20,10 @@ namespace Popup {
                     this.m_popupPrefabManager = (PopupPrefabManager)UnityEngine.Object.FindObjectOfType(typeof(PopupPrefabManager));
                     if (this.m_popupPrefabManager == null) {
                         UnityEngine.GameObject original = UnityEngine.Resources.Load("Prefabs/Popups/PopupManager", typeof(UnityEngine.GameObject)) as UnityEngine.GameObject;
-                        UnityEngine.GameObject gameObject = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(original);
-                        this.m_popupPrefabManager = gameObject.GetComponent<PopupPrefabManager>();
-                        UnityEngine.GameObject gameObject2 = UnityEngine.GameObject.FindGameObjectWithTag(KeyConfig.TAG_UI_CANVAS);
-                        this.m_popupPrefabManager.transform.SetParent(gameObject2.transform);
+                        UnityEngine.GameObject managerObject = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(original);
+                        this.m_popupPrefabManager = managerObject.GetComponent<PopupPrefabManager>();
+                        UnityEngine.GameObject canvas = UnityEngine.GameObject.FindGameObjectWithTag(KeyConfig.TAG_UI_CANVAS);
+                        this.m_popupPrefabManager.transform.SetParent(canvas.transform);
                         this.m_popupPrefabManager.transform.localScale = UnityEngine.Vector3.one;
                     }
                     this.m_popupPrefabManager.name = this.POPUP_SYSTEM_NAME;
@@ -148,9 +148,9 @@ namespace Popup {
             }
         }
         public float GetPopupDepthFromUICamera() {
-            UnityEngine.Camera component = UnityEngine.GameObject.FindGameObjectWithTag(PopupSystem.POP_CAMERA_TAG).GetComponent<UnityEngine.Camera>();
-            if (component != null) {
-                return component.transform.position.z + PopupSystem.POPUP_CAMERA_DEPTH;
+            UnityEngine.Camera camera = UnityEngine.GameObject.FindGameObjectWithTag(PopupSystem.POP_CAMERA_TAG).GetComponent<UnityEngine.Camera>();
+            if (camera != null) {
+                return camera.transform.position.z + PopupSystem.POPUP_CAMERA_DEPTH;
             }
             return 0f;
         }
