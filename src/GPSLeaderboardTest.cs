@@ -159,7 +159,7 @@ internal class GPSLeaderboardTest : MenuBase
 
             //create some new profile objects
             for (int i = 0; i < fbScoreModel.GetData().Count; i++) {
-                GameObject targetProfile = Instantiate(profilePrefab) as GameObject;
+                GameObject targetProfile = Instantiate(profilePrefab);
                 targetProfile.transform.SetParent(contentSizeFilter.transform);
                 targetProfile.transform.localScale = new Vector3(1, 1, 1);
                 profiles.Add(targetProfile);

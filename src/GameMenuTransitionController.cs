@@ -350,7 +350,7 @@ public class GameMenuTransitionController : MonoBehaviour
             long tmp_score = long.Parse(score.ToString() + append_score);
 
             if(StaticManager.Instance.SELECTED_POWER_TYPES != null && StaticManager.Instance.SELECTED_POWER_TYPES.Count <= 0)
-               NPBinding.GameServices.ReportScoreWithGlobalID("OrdinaryRanking", (long)tmp_score, (success, error) =>
+               NPBinding.GameServices.ReportScoreWithGlobalID("OrdinaryRanking", tmp_score, (success, error) =>
                {
                     if (success)
                         Debug.Log(string.Format("New score= {0}.", score));

@@ -70,9 +70,7 @@ public class GameSaveAchievementInfo : GameSaveBase
 
     public override void Save()
     {
-        GameSaveAchievementInfo saveData = this;
-
-        string json = JsonMapper.ToJson(saveData);
+        string json = JsonMapper.ToJson(this);
         SetPrefsSavedData(json);
         DebugLogSave();
     }

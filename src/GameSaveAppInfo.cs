@@ -60,9 +60,7 @@ public class GameSaveAppInfo : GameSaveBase
 
     public override void Save()
     {
-        GameSaveAppInfo saveData = this;
-
-        string json = JsonMapper.ToJson(saveData);
+        string json = JsonMapper.ToJson(this);
         SetPrefsSavedData(json);
         DebugLogSave();
     }

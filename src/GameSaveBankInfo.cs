@@ -61,9 +61,7 @@ public class GameSaveBankInfo : GameSaveBase
 
     public override void Save()
     {
-        GameSaveBankInfo saveData = this;
-
-        string json = JsonMapper.ToJson(saveData);
+        string json = JsonMapper.ToJson(this);
         SetPrefsSavedData(json);
         DebugLogSave();
     }

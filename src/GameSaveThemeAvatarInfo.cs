@@ -81,9 +81,7 @@ public class GameSaveThemeAvatarInfo : GameSaveBase
 
     public override void Save()
     {
-        GameSaveThemeAvatarInfo saveData = this;
-
-        string json = JsonMapper.ToJson(saveData);
+        string json = JsonMapper.ToJson(this);
         SetPrefsSavedData(json);
         DebugLogSave();
     }

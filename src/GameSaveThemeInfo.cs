@@ -78,10 +78,8 @@ public class GameSaveThemeInfo : GameSaveBase {
 	}
 
 	public override void Save() {
-		GameSaveThemeInfo data = this;
-
 		// convert this class to JSON data
-		string jsonData = JsonMapper.ToJson(data);
+		string jsonData = JsonMapper.ToJson(this);
 
 		// save string data
 		SetPrefsSavedData(jsonData);

@@ -213,7 +213,7 @@ public class LeaderboardController : MonoBehaviour
 
 				for(int i=0;i< jsonScores.GetData().Count;++i)
 				{
-					GameObject itemScore = (GameObject) Instantiate(prefabListItemScore);
+					GameObject itemScore = Instantiate(prefabListItemScore);
 					itemScore.transform.SetParent(verticalLayoutGroupFacebook.transform);
 					itemScore.transform.localScale = Vector3.one;
 					ListItemScore itemController = itemScore.GetComponent<ListItemScore>();
@@ -286,7 +286,7 @@ public class LeaderboardController : MonoBehaviour
 				int realScore = int.Parse(scoreValue);
 				googleScores.Add(new GPSUserScoreModel(realScore,userName,countryCodeTxt,rank));
 				
-				GameObject itemScore = (GameObject) Instantiate(prefabListItemScore);
+				GameObject itemScore = Instantiate(prefabListItemScore);
 				itemScore.transform.SetParent(verticalLayoutGroupGoogle.transform);
 				itemScore.transform.localScale = Vector3.one;
 				ListItemScore itemController = itemScore.GetComponent<ListItemScore>();

@@ -1,3 +1,5 @@
+using DG.Tweening;
+
 public class SplashScreenController : UnityEngine.MonoBehaviour {
     public float m_fadeInSeconds;
     public float m_fadeOutSeconds;
@@ -10,18 +12,8 @@ public class SplashScreenController : UnityEngine.MonoBehaviour {
         coverColor = this.m_sprite.color;
         UnityEngine.Color clearColor = this.m_sprite.color;
         clearColor.a = 0f;
-        DG.Tweening.DOTween.To(new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => {
-            return m_sprite.color;
-        }), new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color x) => {
-            m_sprite.color = x;
-            return;
-        }), clearColor, m_fadeInSeconds);
-        DG.Tweening.TweenSettingsExtensions.OnComplete<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.TweenSettingsExtensions.SetDelay<DG.Tweening.Core.TweenerCore<UnityEngine.Color, UnityEngine.Color, DG.Tweening.Plugins.Options.ColorOptions>>(DG.Tweening.DOTween.To(new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => {
-            return m_sprite.color;
-        }), new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color x) => {
-            m_sprite.color = x;
-            return;
-        }), coverColor, m_fadeOutSeconds), m_fadeInSeconds + m_displayInSeconds), new DG.Tweening.TweenCallback(OnCompletedFadeOutListener));
+        DOTween.To(() => m_sprite.color, x => m_sprite.color = x, clearColor, m_fadeInSeconds);
+        DOTween.To(() => m_sprite.color, x => m_sprite.color = x, coverColor, m_fadeOutSeconds).SetDelay(m_fadeInSeconds + m_displayInSeconds).OnComplete(OnCompletedFadeOutListener);
     }
     private void OnCompletedFadeOutListener() {
         UnityEngine.SceneManagement.SceneManager.LoadScene("Game");

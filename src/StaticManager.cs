@@ -55,8 +55,7 @@ public class StaticManager : ScriptableObject
         // destroyed.
         if (gameMenuTransitionController == null)
         {
-            var transitionController = FindObjectOfType<GameMenuTransitionController>();
-            gameMenuTransitionController = transitionController;
+            gameMenuTransitionController = FindObjectOfType<GameMenuTransitionController>();
         }
         return gameMenuTransitionController;
     }

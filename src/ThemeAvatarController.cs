@@ -11,44 +11,29 @@ public class ThemeAvatarController : UnityEngine.MonoBehaviour {
     public ThemeAvatarController() {
     }
     public UnityEngine.Sprite GetThemeAvatarSpriteByType(Google2u.ThemeAvatar.rowIds rowId) {
-        System.Collections.Generic.List<AvatarSpriteIdModel>.Enumerator enumerator = this.themeA.GetEnumerator();
-        
-        while (enumerator.MoveNext()) {
-            AvatarSpriteIdModel current = enumerator.Current;
+        foreach (AvatarSpriteIdModel current in this.themeA) {
             if (current.rowId == rowId) {
                 return current.sprite;
             }
         }
-        System.Collections.Generic.List<AvatarSpriteIdModel>.Enumerator enumerator2 = this.themeB.GetEnumerator();
-        
-        while (enumerator2.MoveNext()) {
-            AvatarSpriteIdModel current2 = enumerator2.Current;
-            if (current2.rowId == rowId) {
-                return current2.sprite;
+        foreach (AvatarSpriteIdModel current in this.themeB) {
+            if (current.rowId == rowId) {
+                return current.sprite;
             }
         }
-        System.Collections.Generic.List<AvatarSpriteIdModel>.Enumerator enumerator3 = this.themeC.GetEnumerator();
-        
-        while (enumerator3.MoveNext()) {
-            AvatarSpriteIdModel current3 = enumerator3.Current;
-            if (current3.rowId == rowId) {
-                return current3.sprite;
+        foreach (AvatarSpriteIdModel current in this.themeC) {
+            if (current.rowId == rowId) {
+                return current.sprite;
             }
         }
-        System.Collections.Generic.List<AvatarSpriteIdModel>.Enumerator enumerator4 = this.themeD.GetEnumerator();
-        
-        while (enumerator4.MoveNext()) {
-            AvatarSpriteIdModel current4 = enumerator4.Current;
-            if (current4.rowId == rowId) {
-                return current4.sprite;
+        foreach (AvatarSpriteIdModel current in this.themeD) {
+            if (current.rowId == rowId) {
+                return current.sprite;
             }
         }
-        System.Collections.Generic.List<AvatarSpriteIdModel>.Enumerator enumerator5 = this.themeE.GetEnumerator();
-        
-        while (enumerator5.MoveNext()) {
-            AvatarSpriteIdModel current5 = enumerator5.Current;
-            if (current5.rowId == rowId) {
-                return current5.sprite;
+        foreach (AvatarSpriteIdModel current in this.themeE) {
+            if (current.rowId == rowId) {
+                return current.sprite;
             }
         }
         return null;

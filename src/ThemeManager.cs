@@ -50,12 +50,8 @@ public class ThemeManager {
 
     public string GetCurrentSelectedPlayerTheme()
     {
-        
-        var response = string.Empty;
-        // Reads the _Prefab column of the ThemeAvatar row for the chosen avatar; the empty string
-        // above is always overwritten.
-        response = ThemeAvatar.Instance.GetRow(playerThemeTypes)._Prefab;
-        return response;
+        // Reads the _Prefab column of the ThemeAvatar row for the chosen avatar.
+        return ThemeAvatar.Instance.GetRow(playerThemeTypes)._Prefab;
     }
 
     public string GetCurrentSelectedThemeBackground()

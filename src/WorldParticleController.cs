@@ -12,7 +12,7 @@ public class WorldParticleController : UnityEngine.MonoBehaviour {
             }
             this.worldPfxUri = uri;
             if (uri != string.Empty) {
-                UnityEngine.GameObject worldPfx = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(uri, typeof(UnityEngine.GameObject)) as UnityEngine.GameObject) as UnityEngine.GameObject;
+                UnityEngine.GameObject worldPfx = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(uri, typeof(UnityEngine.GameObject)) as UnityEngine.GameObject);
                 worldPfx.transform.parent = this.transform;
                 worldPfx.transform.localScale = UnityEngine.Vector3.one;
                 worldPfx.transform.localPosition = UnityEngine.Vector3.zero;

@@ -5,7 +5,7 @@ namespace Popup {
         public PopupMain() {
         }
         public override void Init() {
-            this.m_closeButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnCloseButtonClickListener));
+            this.m_closeButton.onClick.AddListener(this.OnCloseButtonClickListener);
         }
         public override void ReadyThePop() {
             this.EnablePopupInteract();
@@ -38,21 +38,17 @@ namespace Popup {
             switch (this.m_popAnimWindowStyle) {
             case PopupAnimWindowStyle.FROM_TOP:
                 UnityEngine.Debug.Log(CameraManager.Height);
-                this.m_popMain.transform.DOLocalMove(UnityEngine.Vector3.up * CameraManager.Height, this.m_popupAnimDuration, false).SetEase(Ease.OutBack).SetUpdate(true).OnComplete(new TweenCallback(this.OnAppearingDone)).From();
+                this.m_popMain.transform.DOLocalMove(UnityEngine.Vector3.up * CameraManager.Height, this.m_popupAnimDuration, false).SetEase(Ease.OutBack).SetUpdate(true).OnComplete(this.OnAppearingDone).From();
                 break;
             case PopupAnimWindowStyle.FROM_CENTER:
-                this.m_popMain.transform.DOScale(UnityEngine.Vector3.zero, this.m_popupAnimDuration).SetEase(Ease.OutBack).SetUpdate(true).OnComplete(new TweenCallback(this.OnAppearingDone)).From();
+                this.m_popMain.transform.DOScale(UnityEngine.Vector3.zero, this.m_popupAnimDuration).SetEase(Ease.OutBack).SetUpdate(true).OnComplete(this.OnAppearingDone).From();
                 break;
             }
             CameraManager.SetCameraBlur(false);
             if (this.m_popBlackBg != null) {
                 UnityEngine.Color clearColor = this.m_popBlackBg.color;
                 clearColor.a = 0f;
-				DG.Tweening.DOTween.To(new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => {
-					return m_popBlackBg.color;
-				}), new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color x) => { 
-					m_popBlackBg.color = x;
-				return; }), clearColor, m_popupAnimDuration).SetUpdate(true).From();
+                DOTween.To(() => m_popBlackBg.color, x => m_popBlackBg.color = x, clearColor, m_popupAnimDuration).SetUpdate(true).From();
             }
         }
         public override void CloseThePop() {
@@ -66,20 +62,16 @@ namespace Popup {
             this.m_isAnimating = true;
             switch (this.m_popAnimWindowStyle) {
             case PopupAnimWindowStyle.FROM_TOP:
-                this.m_popMain.transform.DOLocalMove(UnityEngine.Vector3.up * CameraManager.Height, this.m_popupAnimDuration, false).SetEase(Ease.InBack).SetUpdate(true).OnComplete(new TweenCallback(this.TerminatePop));
+                this.m_popMain.transform.DOLocalMove(UnityEngine.Vector3.up * CameraManager.Height, this.m_popupAnimDuration, false).SetEase(Ease.InBack).SetUpdate(true).OnComplete(this.TerminatePop);
                 break;
             case PopupAnimWindowStyle.FROM_CENTER:
-                this.m_popMain.transform.DOScale(UnityEngine.Vector3.zero, this.m_popupAnimDuration).SetEase(Ease.InBack).SetUpdate(true).OnComplete(new TweenCallback(this.TerminatePop));
+                this.m_popMain.transform.DOScale(UnityEngine.Vector3.zero, this.m_popupAnimDuration).SetEase(Ease.InBack).SetUpdate(true).OnComplete(this.TerminatePop);
                 break;
             }
             if (this.m_popBlackBg != null) {
                 UnityEngine.Color clearColor = this.m_popBlackBg.color;
                 clearColor.a = 0f;
-                DG.Tweening.DOTween.To(new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => { 
-					return m_popBlackBg.color;
-				}), new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color x) => { 
-					m_popBlackBg.color = x;
-				return; }), clearColor, m_popupAnimDuration).SetUpdate(true);
+                DOTween.To(() => m_popBlackBg.color, x => m_popBlackBg.color = x, clearColor, m_popupAnimDuration).SetUpdate(true);
             }
         }
         public override void HideThePop() {
@@ -100,20 +92,16 @@ namespace Popup {
             this.m_isAnimating = true;
             switch (this.m_popAnimWindowStyle) {
             case PopupAnimWindowStyle.FROM_TOP:
-                this.m_popMain.transform.DOLocalMove(UnityEngine.Vector3.up * CameraManager.Height, this.m_popupAnimDuration, false).SetEase(Ease.InBack).SetUpdate(true).OnComplete(new TweenCallback(this.HideThePop));
+                this.m_popMain.transform.DOLocalMove(UnityEngine.Vector3.up * CameraManager.Height, this.m_popupAnimDuration, false).SetEase(Ease.InBack).SetUpdate(true).OnComplete(this.HideThePop);
                 break;
             case PopupAnimWindowStyle.FROM_CENTER:
-                this.m_popMain.transform.DOScale(UnityEngine.Vector3.zero, this.m_popupAnimDuration).SetEase(Ease.InBack).SetUpdate(true).OnComplete(new TweenCallback(this.HideThePop));
+                this.m_popMain.transform.DOScale(UnityEngine.Vector3.zero, this.m_popupAnimDuration).SetEase(Ease.InBack).SetUpdate(true).OnComplete(this.HideThePop);
                 break;
             }
             if (this.m_popBlackBg != null) {
                 UnityEngine.Color clearColor = this.m_popBlackBg.color;
                 clearColor.a = 0f;
-                Tween tween = DG.Tweening.DOTween.To(new DG.Tweening.Core.DOGetter<UnityEngine.Color>(() => {
-                    return m_popBlackBg.color;
-				}), new DG.Tweening.Core.DOSetter<UnityEngine.Color>((UnityEngine.Color x) => {
-					m_popBlackBg.color = x;
-				return; }), clearColor, m_popupAnimDuration).SetUpdate(true);
+                Tween tween = DOTween.To(() => m_popBlackBg.color, x => m_popBlackBg.color = x, clearColor, m_popupAnimDuration).SetUpdate(true);
                 if (onCompletedHideThePop != null) {
                     tween.OnComplete(delegate {
                         onCompletedHideThePop();
