@@ -4,8 +4,6 @@ public class AvatarObject : UnityEngine.MonoBehaviour {
     private Google2u.ThemeAvatar.rowIds rowId;
 
     private UnityEngine.Vector3 targetPoint;
-    public AvatarObject() {
-    }
     public void SetTargetPoint(UnityEngine.Vector3 p) {
         this.targetPoint = p;
     }

@@ -2,8 +2,6 @@ public class AvatarScrollRect : UnityEngine.UI.ScrollRect, UnityEngine.EventSyst
     private System.Action onBeginDragCallback;
 
     private System.Action onEndDragCallback;
-    public AvatarScrollRect() {
-    }
     public override void OnBeginDrag(UnityEngine.EventSystems.PointerEventData data) {
         base.OnBeginDrag(data);
         if (this.onBeginDragCallback != null) {

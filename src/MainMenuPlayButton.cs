@@ -4,8 +4,6 @@ public class MainMenuPlayButton : UnityEngine.MonoBehaviour {
     public UnityEngine.GameObject uiUnlocked;
 
     public UnityEngine.UI.Text tvCost;
-    public MainMenuPlayButton() {
-    }
     public void SetLock(bool locked, int unlock_cost) {
         this.uiLocked.SetActive(locked);
         this.uiUnlocked.SetActive(!locked);

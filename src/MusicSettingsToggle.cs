@@ -10,8 +10,6 @@ public class MusicSettingsToggle : UnityEngine.MonoBehaviour {
     private bool musicOn = true;
 
     private bool soundOn = true;
-    public MusicSettingsToggle() {
-    }
     private void Start() {
         this.btnMusicSwitch.image.sprite = ((!this.musicOn) ? this.switchOff : this.switchOn);
         this.btnSoundSwitch.image.sprite = ((!this.soundOn) ? this.switchOff : this.switchOn);

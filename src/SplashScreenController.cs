@@ -6,8 +6,6 @@ public class SplashScreenController : UnityEngine.MonoBehaviour {
     public float m_displayInSeconds;
     public UnityEngine.SpriteRenderer m_sprite;
     private UnityEngine.Color coverColor;
-    public SplashScreenController() {
-    }
     private void Start() {
         coverColor = this.m_sprite.color;
         UnityEngine.Color clearColor = this.m_sprite.color;

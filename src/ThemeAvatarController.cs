@@ -8,8 +8,6 @@ public class ThemeAvatarController : UnityEngine.MonoBehaviour {
     public System.Collections.Generic.List<AvatarSpriteIdModel> themeD;
 
     public System.Collections.Generic.List<AvatarSpriteIdModel> themeE;
-    public ThemeAvatarController() {
-    }
     public UnityEngine.Sprite GetThemeAvatarSpriteByType(Google2u.ThemeAvatar.rowIds rowId) {
         foreach (AvatarSpriteIdModel current in this.themeA) {
             if (current.rowId == rowId) {

@@ -2,8 +2,6 @@ public class WorldParticleController : UnityEngine.MonoBehaviour {
     private UnityEngine.GameObject worldPfxObj;
 
     private string worldPfxUri = string.Empty;
-    public WorldParticleController() {
-    }
     public void RefreshTheme() {
         string uri = ThemeManager.Instance.GetCurrentSelectedThemeWorldParticle();
         if (!uri.Equals(this.worldPfxUri)) {

@@ -20,9 +20,6 @@ namespace Popup {
 
         protected bool m_allowInteract = true;
 
-        protected PopupBase() {
-        }
-
         public abstract void Init();
 
         public abstract void ReadyThePop();

@@ -2,8 +2,6 @@ using DG.Tweening;
 
 namespace Popup {
     public class PopupMain : PopupBase {
-        public PopupMain() {
-        }
         public override void Init() {
             this.m_closeButton.onClick.AddListener(this.OnCloseButtonClickListener);
         }

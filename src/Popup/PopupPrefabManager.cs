@@ -3,8 +3,6 @@ namespace Popup {
         private System.Collections.Generic.List<PopupPrefab> m_popupPrefabList;
 
         protected System.Collections.Generic.List<PopupPrefab> m_popupPoolingList;
-        public PopupPrefabManager() {
-        }
         protected System.Collections.Generic.List<PopupPrefab> PopupPoolingList {
             get {
                 if (this.m_popupPoolingList == null) {
