@@ -277,7 +277,7 @@ public class GameController: MonoBehaviour
     {
         if (hitPfx == null)
         {
-            hitPfx = Resources.Load<GameObject>("Prefabs/Avatars/Hit-Pfx");
+            hitPfx = Resources.Load<GameObject>(ResourcesConfig.PREFAB_PATH_AVATAR_HIT_EFFECT);
         }
 
         GameObject go = GameObject.Instantiate(hitPfx);

@@ -84,7 +84,7 @@ public class StaticManager : ScriptableObject
         {
             if (ThemeAvatarController == null)
             {
-                var obj = Instantiate(Resources.Load("Prefabs/Avatars/ThemeAvatars", typeof(GameObject))) as GameObject;
+                var obj = Instantiate(Resources.Load(ResourcesConfig.PREFAB_PATH_THEME_AVATARS, typeof(GameObject))) as GameObject;
                 ThemeAvatarController = obj.GetComponent<ThemeAvatarController>();
             }
             return ThemeAvatarController;

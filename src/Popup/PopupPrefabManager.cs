@@ -14,14 +14,14 @@ namespace Popup {
         protected void Init() {
             this.m_popupPrefabList = new System.Collections.Generic.List<PopupPrefab>();
             this.m_popupPrefabList.Clear();
-            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.SETTINGS, 1, "Prefabs/Popups/PopupSettings"));
-            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.SHOP, 1, "Prefabs/Popups/PopupShop"));
-            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.PAUSE, 1, "Prefabs/Popups/PopupPause"));
-            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.GAME_OVER, 1, "Prefabs/Popups/PopupGameOver"));
-            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.POWER, 1, "Prefabs/Popups/PopupPower"));
-            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.MORE_COINS, 1, "Prefabs/Popups/PopupMoreCoins"));
-            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.UNLOCK_ITEMS, 1, "Prefabs/Popups/PopupUnlockItem"));
-            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.WATCH_ADS, 1, "Prefabs/Popups/PopupWatchAds"));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.SETTINGS, 1, ResourcesConfig.PREFAB_PATH_POPUP_SETTINGS));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.SHOP, 1, ResourcesConfig.PREFAB_PATH_POPUP_SHOP));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.PAUSE, 1, ResourcesConfig.PREFAB_PATH_POPUP_PAUSE));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.GAME_OVER, 1, ResourcesConfig.PREFAB_PATH_POPUP_GAME_OVER));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.POWER, 1, ResourcesConfig.PREFAB_PATH_POPUP_POWER));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.MORE_COINS, 1, ResourcesConfig.PREFAB_PATH_POPUP_MORE_COINS));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.UNLOCK_ITEMS, 1, ResourcesConfig.PREFAB_PATH_POPUP_UNLOCK_ITEMS));
+            this.m_popupPrefabList.Add(new PopupPrefab(null, PopupType.WATCH_ADS, 1, ResourcesConfig.PREFAB_PATH_POPUP_WATCH_ADS));
         }
         private void Awake() {
             this.Init();

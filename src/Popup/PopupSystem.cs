@@ -19,7 +19,7 @@ namespace Popup {
                 if (this.m_popupPrefabManager == null) {
                     this.m_popupPrefabManager = (PopupPrefabManager)UnityEngine.Object.FindObjectOfType(typeof(PopupPrefabManager));
                     if (this.m_popupPrefabManager == null) {
-                        UnityEngine.GameObject original = UnityEngine.Resources.Load("Prefabs/Popups/PopupManager", typeof(UnityEngine.GameObject)) as UnityEngine.GameObject;
+                        UnityEngine.GameObject original = UnityEngine.Resources.Load(ResourcesConfig.PREFAB_PATH_POPUP_MANAGER, typeof(UnityEngine.GameObject)) as UnityEngine.GameObject;
                         UnityEngine.GameObject managerObject = UnityEngine.Object.Instantiate<UnityEngine.GameObject>(original);
                         this.m_popupPrefabManager = managerObject.GetComponent<PopupPrefabManager>();
                         UnityEngine.GameObject canvas = UnityEngine.GameObject.FindGameObjectWithTag(KeyConfig.TAG_UI_CANVAS);
