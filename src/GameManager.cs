@@ -2,7 +2,7 @@
  * Boots the app-wide services once. The first GameManager to wake becomes the shared Instance and
  * survives scene loads. It keeps the screen awake, caps the frame rate, signs the player into the
  * native game services if needed and starts the Facebook SDK, whose completion is only logged.
- * Later copies remove their own component instead of running Init again.
+ * Later copies destroy their own object instead of running Init again.
  */
 using Facebook.Unity;
 using UnityEngine;
